@@ -1,0 +1,7 @@
+namespace Elravan.Auth
+{
+  public interface IAppReloader
+  {
+    void ReloadApp();
+  }
+}
