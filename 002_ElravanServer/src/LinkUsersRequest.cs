@@ -33,7 +33,7 @@ namespace Elravan.Server
 				{
 					// On a server error an empty map is used instead of parsing the body, so
 					// callers never see null here.
-					_infos = Result.Error != ServerErrorCode.NoError 
+					_infos = Result.Error != ServerError.None 
 						? new Dictionary<string, Dictionary<string, string>>()
 						: JsonReader.Deserialize<Dictionary<string, Dictionary<string, string>>>(_loader.RawData);
 				}
