@@ -1,11 +1,12 @@
 using System;
+using Elravan.Network;
 using Elravan.Server;
 using Elravan.Server.Result;
 using Elravan.Utils;
 
 namespace Elravan.Auth
 {
-  internal class Registrator : IDisposable
+  internal class Registrator : IServerCall
   {
     private readonly string _id;
     private readonly string _sig;
@@ -21,6 +22,11 @@ namespace Elravan.Auth
       _id       = id;
       _sig      = Md5.GetHash(id + "_REGISTER_SECRET_PLACEHOLDER");
       _isTester = isTester;
+    }
+
+    public LoaderErrorCode ErrorCode
+    {
+      get { return _request != null ? _request.ErrorCode : LoaderErrorCode.NoError; }
     }
 
     public void Start(Action<AuthData> onComplete, Action onError)
@@ -50,7 +56,7 @@ namespace Elravan.Auth
         return;
       }
       
-      if (result.Error != ServerError.Ok)
+      if (result.Error != ServerError.None)
       {
         // -- error in server result
         if (_onError != null)
