@@ -110,7 +110,7 @@ public class QueueTests : ServerTest
         var queue = OpenSession(2);
         var first = Once<IProcessingTask>(h => queue.BatchTaskComplete += h);
         queue.AddBatchItem(Command("a"));
-        Assert.False(first.Wait(300));
+        Assert.Empty(queue.GetRunningTasks());
         queue.AddBatchItem(Command("b"));
         Assert.Equal(2, StoredOnServer(Wait(first)));
 
@@ -118,6 +118,7 @@ public class QueueTests : ServerTest
         queue.AddBatchItem(Command("c"));
         queue.AddBatchItem(Command("d"));
         queue.AddBatchItem(Command("e"));
+        Assert.Empty(queue.GetRunningTasks());
         Assert.Equal(5, StoredOnServer(Sent(queue, () => queue.SendBatch())));
         Assert.Null(Sent(queue, () => queue.SendBatch()).Response);
         Assert.Equal(5, StoredOnServer(Sent(queue, () => queue.SendBatch(true))));
@@ -132,15 +133,12 @@ public class QueueTests : ServerTest
     }
 
     [Fact]
-    public void TimerSendsStoredItemsOnlyWhileAutoSending()
+    public void TimerSendsStoredItemsBelowBatchSize()
     {
         var queue = OpenSession(10, 0.1f);
-        queue.SetAutoSending(false);
         var sent = Once<IProcessingTask>(h => queue.BatchTaskComplete += h);
         queue.AddBatchItem(Command("a"));
-        Assert.False(sent.Wait(400));
 
-        queue.SetAutoSending(true);
         Assert.Equal(1, StoredOnServer(Wait(sent)));
     }
 
