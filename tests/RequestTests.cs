@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
@@ -36,6 +37,28 @@ public class RequestTests : ServerTest
                 Log.Add(_name + ":" + request.GetType().Name);
             ProcessDoneEvent(_accept);
             Handled.TrySetResult(true);
+        }
+    }
+
+    class HoldingHandler : global::Server.ResponseHandler
+    {
+        public readonly BlockingCollection<HttpRequest> Received = new BlockingCollection<HttpRequest>();
+
+        protected override void ProcessAction(HttpRequest request)
+        {
+            Received.Add(request);
+        }
+
+        public HttpRequest Next()
+        {
+            HttpRequest request;
+            Assert.True(Received.TryTake(out request, 5000), "timed out");
+            return request;
+        }
+
+        public void Finish(bool keepGoing)
+        {
+            ProcessDoneEvent(keepGoing);
         }
     }
 
@@ -173,5 +196,29 @@ public class RequestTests : ServerTest
         Assert.False(called);
         Assert.Null(request.Complete);
         Assert.Null(request.Error);
+    }
+
+    [Fact]
+    public void ReplyThatComesWhileTheHandlerIsBusyWaitsForItsOwnVerdict()
+    {
+        var handler = new HoldingHandler();
+        HttpRequest.SetHandler(handler);
+        var first = new StatusRequest();
+        var second = new StatusRequest();
+        var firstDone = Once<HttpRequest>(done => first.Complete += done);
+        var secondCompleted = false;
+        second.Complete += _ => secondCompleted = true;
+
+        first.Start();
+        Assert.Same(first, handler.Next());
+        second.Start();
+        Assert.True(SpinWait.SpinUntil(() => second.JsonBody != null, 5000));
+        handler.Finish(true);
+        Wait(firstDone);
+
+        Assert.Same(second, handler.Next());
+        handler.Finish(false);
+        Assert.False(secondCompleted);
+        Assert.Null(second.Complete);
     }
 }

@@ -15,6 +15,11 @@ namespace Elravan.Server
 	{
 		private static global::Server.ResponseHandler _respHandler;
 		/// <summary>
+		/// Replies for the shared handler, which takes one at a time: the first is being handled,
+		/// the others wait their turn.
+		/// </summary>
+		private static readonly Queue<HttpRequest> _handlerQueue = new Queue<HttpRequest>();
+		/// <summary>
 		/// Static and shared by all requests, so ids rise across every request type in the process.
 		/// </summary>
 		private static int _requestId = 1;
@@ -224,6 +229,12 @@ namespace Elravan.Server
 
 			if (_respHandler != null)
 			{
+				lock (_handlerQueue)
+				{
+					_handlerQueue.Enqueue(this);
+					if (_handlerQueue.Count > 1)
+						return;
+				}
 				// The subscription is made before Handle, so a handler that completes
 				// synchronously still reaches RespHandlerOnHandleDone.
 				_respHandler.HandleDone += RespHandlerOnHandleDone;
@@ -248,6 +259,20 @@ namespace Elravan.Server
 				// Complete nor Error fires.
 				Complete = null;
 				Error = null;
+			}
+
+			// Hands the next waiting reply to the handler.
+			HttpRequest next = null;
+			lock (_handlerQueue)
+			{
+				_handlerQueue.Dequeue();
+				if (_handlerQueue.Count > 0)
+					next = _handlerQueue.Peek();
+			}
+			if (next != null)
+			{
+				_respHandler.HandleDone += next.RespHandlerOnHandleDone;
+				_respHandler.Handle(next);
 			}
 		}
 

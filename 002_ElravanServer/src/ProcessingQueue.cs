@@ -25,6 +25,7 @@ namespace Elravan.Server
 		private string _sessionId;
 	    private global::Server.IProcessingListener _processingListener;
 	    private bool _autoSendingEnabled = true;
+	    private Common.Timer _sendTimer;
 
 	    public event Action<IProcessingTask> BatchTaskComplete;
 		public event Action<IProcessingTask> SwitchRoomTaskStarted;
@@ -86,7 +87,7 @@ namespace Elravan.Server
                 SendBatch(true, false, null);
             }
 
-            // Creates a new repeating timer on every call, so repeated inits stack timers.
+            // The repeating timer starts on the first call; later inits keep it.
             StartSendingTimer();
 
             var task = new SendInitTask(_userId, _authKey, logicBuildId);
@@ -216,9 +217,9 @@ namespace Elravan.Server
 	    private void StartSendingTimer()
 	    {
 	        // Zero disables the timer. Negative values still create a timer.
-	        if (_sendInterval == 0) return;
+	        if (_sendInterval == 0 || _sendTimer != null) return;
 
-            Common.Timer.Create(_sendInterval, OnSendBatchByTimer, true);
+            _sendTimer = Common.Timer.Create(_sendInterval, OnSendBatchByTimer, true);
         }
 
 	    private void OnSendBatchByTimer()

@@ -33,15 +33,16 @@ namespace Server
         }
 
         /// <summary>
-        /// Fires HandleDone once and then clears it. A false anywhere sticks, because
-        /// _keepProcessing is only ever ANDed.
+        /// Clears HandleDone and then fires it once, so a listener may subscribe again while it
+        /// runs. A false anywhere sticks, because _keepProcessing is only ever ANDed.
         /// </summary>
         protected void ProcessDoneEvent(bool keepGoing)
         {
             _keepProcessing &= keepGoing;
-            if (HandleDone != null)
-                HandleDone(_keepProcessing);
+            var handleDone = HandleDone;
             HandleDone = null;
+            if (handleDone != null)
+                handleDone(_keepProcessing);
         }
 
         public void Handle(HttpRequest request)
@@ -67,8 +68,11 @@ namespace Server
             // listener.
             _innerHandler.HandleDone -= InnerHandlerOnHandleDone;
             _keepProcessing &= keepProcessing;
-            ProcessAction(_request);
-            _request = null;
+            var request = _request;
+            ProcessAction(request);
+            // The next request may already have been handed in while ProcessAction ran.
+            if (_request == request)
+                _request = null;
         }
     }
 }
