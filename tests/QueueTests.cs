@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Elravan.Server;
 using Elravan.Server.Result;
 using Elravan.SharedLogic;
@@ -113,6 +114,8 @@ public class QueueTests : ServerTest
         Assert.Empty(queue.GetRunningTasks());
         queue.AddBatchItem(Command("b"));
         Assert.Equal(2, StoredOnServer(Wait(first)));
+        // BatchTaskComplete comes before the task queue lets the finished task go.
+        Assert.True(SpinWait.SpinUntil(() => queue.GetRunningTasks().Count == 0, 5000));
 
         queue.SetAutoSending(false);
         queue.AddBatchItem(Command("c"));
