@@ -101,7 +101,7 @@ namespace Elravan.Server
 		/// Each attempt builds a new web request and a new loader. Subclasses that cache their
 		/// loader therefore always read the latest attempt.
 		/// </summary>
-		private void SendWebRequest(float time)
+		private void SendWebRequest(float delay)
 		{
 			WebRequestBase webRequest = _method == "POST" ? CreatePostRequest() : CreateGetRequest();
 			_request = CreateLoader();
@@ -110,13 +110,13 @@ namespace Elravan.Server
 
 			// With a zero or negative delay the load starts at once. Otherwise it is scheduled at
 			// the game time plus the delay.
-			if (time <= 0)
+			if (delay <= 0)
 			{
 				_request.Load(webRequest);
 			}
 			else
 			{
-				_request.Load(webRequest, Time.time + time);
+				_request.Load(webRequest, Time.time + delay);
 			}
 		}
 
@@ -244,11 +244,11 @@ namespace Elravan.Server
 				Complete(this);
 		}
 
-		private void RespHandlerOnHandleDone(bool b)
+		private void RespHandlerOnHandleDone(bool accepted)
 		{
 			if(_respHandler != null)
 				_respHandler.HandleDone -= RespHandlerOnHandleDone;
-			if (b)
+			if (accepted)
 			{
 				if (Complete != null)
 					Complete(this);

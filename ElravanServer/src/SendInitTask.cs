@@ -100,11 +100,9 @@ namespace Elravan.Server
             const int maxSegmentSize = 8192;
             for (int start = 0; start < message.Length;)
             {
-                // end is a length, not an index: the remaining characters, capped at the segment
-                // size.
-                int end = Math.Min(message.Length - start, maxSegmentSize);
-                Debug.Log(message.Substring(start, end));
-                start += end;
+                int length = Math.Min(message.Length - start, maxSegmentSize);
+                Debug.Log(message.Substring(start, length));
+                start += length;
             }
         }
 

@@ -14,7 +14,7 @@ namespace Server
         protected bool _keepProcessing = true;
         public event Action<bool> HandleDone;
 
-        protected abstract void ProcessAction(HttpRequest requset);
+        protected abstract void ProcessAction(HttpRequest request);
 
         /// <summary>
         /// Appends to the far end of the chain, so handlers added later run before those added
