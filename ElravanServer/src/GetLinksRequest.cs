@@ -35,8 +35,7 @@ namespace Elravan.Server
 			{
 				if (_links == null)
 				{
-					var raw = _loader.RawData;
-					_links = JsonReader.Deserialize<Dictionary<string, string>>(raw);
+					_links = JsonReader.Deserialize<Dictionary<string, string>>(_loader.RawData);
 				}
 				
 				return _links;

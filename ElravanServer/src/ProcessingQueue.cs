@@ -103,8 +103,7 @@ namespace Elravan.Server
 
 		public SendBatchTask SendBatch(bool force = false)
 		{
-		    var task = SendBatch(false, force, null);
-		    return task;
+		    return SendBatch(false, force, null);
 		}
 
 	    /// <summary>
@@ -112,8 +111,7 @@ namespace Elravan.Server
 	    /// </summary>
 	    public SendBatchTask SendPing()
 	    {
-	        var task = SendBatch(false, true, null);
-	        return task;
+	        return SendBatch(false, true, null);
 	    }
 
 		public SendSwitchTask SendSwitch(string mapId, bool isNpc = false)

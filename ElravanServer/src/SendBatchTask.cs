@@ -107,8 +107,7 @@ namespace Elravan.Server
             if (Response.ContainsKey("error"))
             {
                 Result = JsonReader.CoerceType<RequestResult>(Response);
-                ServerError err = Result.Error;
-                if (err == ServerError.HashMismatch)
+                if (Result.Error == ServerError.HashMismatch)
                 {
                     // The retry reuses the same _batch so the server sees the identical commands.
                     _request = new BatchRequest(_sessionId, _batch, true, _unsent);
